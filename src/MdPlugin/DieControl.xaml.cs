@@ -21,7 +21,7 @@ namespace MultiDiePlugin.PriveVik
         public static readonly DependencyProperty DieColorProperty = DependencyProperty.RegisterAttached("DieColor", typeof(Brush),
            typeof(DieControl), new PropertyMetadata(new SolidColorBrush(Colors.DarkGray)));
 
-        public static readonly DependencyProperty DieLabelColorProperty = DependencyProperty.RegisterAttached("DieLabelColor", typeof(System.Windows.Media.Brush),
+        public static readonly DependencyProperty DieLabelColorProperty = DependencyProperty.RegisterAttached("DieLabelColor", typeof(Brush),
            typeof(DieControl), new PropertyMetadata(new SolidColorBrush(Colors.White)));
 
         public static readonly DependencyProperty LabelProperty = DependencyProperty.RegisterAttached("Label", typeof(string),
@@ -30,10 +30,10 @@ namespace MultiDiePlugin.PriveVik
            typeof(DieControl), new PropertyMetadata(""));
 
         public static readonly DependencyProperty DieDiameterProperty = DependencyProperty.RegisterAttached("DieDiameter", typeof(double),
-           typeof(DieControl), new PropertyMetadata((double)100.0));
+           typeof(DieControl), new PropertyMetadata(100.0));
 
         public static readonly DependencyProperty DieCenterProperty = DependencyProperty.RegisterAttached("DieCenter", typeof(double),
-           typeof(DieControl), new PropertyMetadata((double)50.0));
+           typeof(DieControl), new PropertyMetadata(50.0));
 
 
         private const double diam = 100d;
