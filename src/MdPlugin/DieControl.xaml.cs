@@ -180,16 +180,16 @@ namespace MultiDiePlugin.PriveVik
                 this.DieDescriptionChanged(tbDieDescription.Text, this);
         }
 
-        private bool _userLabelForDescription;
+        private bool _useLabelForDescription;
         public bool UseLabelForDescription
         {
             get
             {
-                return _userLabelForDescription;
+                return _useLabelForDescription;
             }
             set
             {
-                _userLabelForDescription = value;
+                _useLabelForDescription = value;
                 textBlockDescriptionContainer.Visibility = value ? Visibility.Collapsed : Visibility.Visible;
                 borderedLabel.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
             }

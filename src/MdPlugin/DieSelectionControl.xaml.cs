@@ -154,8 +154,8 @@ namespace MultiDiePlugin.PriveVik
             InitializeComponent();
             DieColor = Colors.DarkGray; //set inital Dies color to gray
 
-            double incSum = -360.0 / 7;
-            double curAngle = -90 + 3 * incSum;
+            double angleStep = -360.0 / 7;
+            double curAngle = -90 + 3 * angleStep;
             
             for (int iDie = 1; iDie <= 8; iDie++)
             {
@@ -163,16 +163,16 @@ namespace MultiDiePlugin.PriveVik
                 dieCtrl.DieLabelColor = new SolidColorBrush(Colors.Black);
                 if (iDie != 8)
                 {
-                    double rad = Math.Cos(curAngle / 180.0 * Math.PI) * (_radius - this.DieRadius - _border - 10) - this.DieRadius + _radius;
-                    double down = Math.Sin(curAngle / 180.0 * Math.PI) * (_radius - this.DieRadius - _border - 10) - this.DieRadius + _radius;
-                    curAngle += incSum;
-                    Canvas.SetLeft(dieCtrl, rad);
-                    Canvas.SetTop(dieCtrl, down);
+                    double left = Math.Cos(curAngle / 180.0 * Math.PI) * (_radius - this.DieRadius - _border - 10) - this.DieRadius + _radius;
+                    double top = Math.Sin(curAngle / 180.0 * Math.PI) * (_radius - this.DieRadius - _border - 10) - this.DieRadius + _radius;
+                    curAngle += angleStep;
+                    Canvas.SetLeft(dieCtrl, left);
+                    Canvas.SetTop(dieCtrl, top);
                 }
                 dieCtrl.DieId = iDie + 100;
                 dieCtrl.PreviewMouseLeftButtonDown += Die_PreviewMouseLeftButtonDown;
                 dieCtrl.DieColorKeyChanged += DieColorKeyChanged;
-                dieCtrl.DieDescriptionChanged += mDieDescriptionChanged;
+                dieCtrl.DieDescriptionChanged += Die_DieDescriptionChanged;
             }
             
             Legend = new Legend();
@@ -228,7 +228,7 @@ namespace MultiDiePlugin.PriveVik
             }
         }
 
-        private void mDieDescriptionChanged(string newText, IDieUnit dieCntrl)
+        private void Die_DieDescriptionChanged(string newText, IDieUnit dieCntrl)
         {
             if (this.DieDescriptionChanged != null)
                 this.DieDescriptionChanged(newText, dieCntrl);
